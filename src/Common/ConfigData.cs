@@ -1,12 +1,12 @@
 #define MODE_DEBUG
-using Enums;
+using Common.Enums;
 
 namespace Common {
 	/// <summary>
 	/// Sound is on by default, both for a new object and after Reset.
 	/// </summary>
 	public class ConfigData {
-		public bool isSoundEnable {get; private set;}
+		public bool isSoundEnable {get; set;}
 
 		public ConfigData(){
 			Reset();

@@ -1,9 +1,9 @@
 namespace Common
 {
     /// <summary>
-    /// 列挙型をまとめたクラス。
+    /// 列挙型をまとめた名前空間。
     /// </summary>
-    public static class Enums
+    namespace Enums
     {
         /// <summary>
         /// シーン
@@ -123,7 +123,7 @@ namespace Common
         /// <summary>
         /// Androidテスト端末ID
         /// </summary>
-        private enum AndroidTestDeviceIDs
+        enum AndroidTestDeviceIDs
         {
             TEST_DEVICE_ID_PLACEHOLDER_1 = 0,
             TEST_DEVICE_ID_PLACEHOLDER_2 = 1,

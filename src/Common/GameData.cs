@@ -1,6 +1,6 @@
 #define MODE_DEBUG
 
-using Enums;
+using Common.Enums;
 using Library;
 
 namespace Common {

@@ -1,7 +1,7 @@
 #define MODE_DEBUG
 using System.IO;
 
-using Enums;
+using Common.Enums;
 using Library;
 
 namespace Common {

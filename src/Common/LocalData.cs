@@ -1,5 +1,5 @@
 #define MODE_DEBUG
-using Enums;
+using Common.Enums;
 
 namespace Common {
 	/// <summary>

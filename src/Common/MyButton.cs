@@ -1,6 +1,6 @@
 #define MODE_DEBUG
 using UnityEngine;
-using Enums;
+using Common.Enums;
 
 namespace Common {
 	/// <summary>

@@ -40,7 +40,7 @@ namespace Common {
 				int setNum = 0;
 
 				if ( i < digit ) {
-					setNum = int.Parse(str.Back(i));
+					setNum = int.Parse(str.Back(i, 1));
 				}
 
 				frame.frame = setNum;

@@ -21,14 +21,20 @@ namespace Library
 		[SerializeField] private bool lockScaleY;
 		[SerializeField] private bool lockScaleZ;
 
+		private class FirstState {
+			public Vector3 position;
+			public Quaternion localRotation;
+			public Vector3 localScale;
+		}
+
 		/// <summary>
-		/// Set in Awake, before any Update reads it.
+		/// A copy of the first state, set in Awake, before any Update reads it.
 		/// </summary>
-		private Transform _firstTransform;
+		private FirstState _firstTransform;
 
 		void Awake() {
 			//初期状態を保存
-			_firstTransform = transform;
+			_firstTransform = new FirstState { position = transform.position, localRotation = transform.localRotation, localScale = transform.localScale };
 		}
 
 		// Use this for initialization

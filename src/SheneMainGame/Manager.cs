@@ -138,8 +138,14 @@ namespace SheneMainGame
 
 		public void NextStage() {
 
-			// Only the stage index advances; a stage past the last table entry would fail when the
-			// scene rebuilds.
+			// After the last stage there is no entry in the stage tables, so it goes to the stage
+			// select as Exit does.
+			if(globalMan.localData.selStage >= Consts.MAX_STAGE_NUM - 1) {
+
+				Exit();
+				return;
+			}
+
 			globalMan.localData.selStage++;
 			D.Log("NEXT STAGE NO" + globalMan.localData.selStage, false);
 			Move(Shenes.MainGame);

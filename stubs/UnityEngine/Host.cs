@@ -70,7 +70,7 @@ namespace UnityEngine
 			throw new MissingFieldException(target.GetType().Name, field);
 		}
 
-		public static IEnumerable<GameObject> objects { get { return _objects.Where(o => !o.destroyed && o.activeInHierarchy).ToList(); } }
+		public static IEnumerable<GameObject> objects { get { return _objects.Where(IsLive).ToList(); } }
 
 		//********** フレーム **********
 		public static void RunFrames(int count)
@@ -154,6 +154,7 @@ namespace UnityEngine
 
 		internal static void Activate(MonoBehaviour b)
 		{
+			if (!IsLive(b.gameObject)) { return; }
 			if (!b.awoken) {
 				b.awoken = true;
 				Send(b, "Awake");

@@ -1,4 +1,4 @@
-// Stand-in for the SocialConector share plug-in (a sign-in service, not rebuilt): it prints the
+// Stand-in for the SocialConector share plug-in (a social posting service, not rebuilt): it prints the
 // post and the image file it was handed, and posts nothing.
 using System;
 using System.IO;

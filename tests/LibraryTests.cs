@@ -1,8 +1,6 @@
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using Common;
-using Common.Enums;
 using Library;
 using UnityEngine;
 using Xunit;

@@ -171,7 +171,7 @@ namespace UnityEngine
 		internal static void ChangeActive(GameObject obj, bool value)
 		{
 			if (value && !IsLive(obj)) { return; }
-			foreach (var b in Tree(obj).Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList()) {
+			foreach (var b in Tree(obj).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList()) {
 				if (value) {
 					Activate(b);
 				} else if (b.awoken && b.enabled) {

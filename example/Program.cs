@@ -38,6 +38,8 @@ namespace Example
 			switch (words[0]) {
 			case "click":
 				var hit = Host.Click(new Vector2(Number(words[1]), Number(words[2])));
+				// The click's frame ends, as the engine's does: what it destroyed is gone.
+				Host.RunFrame();
 				Console.WriteLine("> click " + (hit == null ? "nothing" : hit.name));
 				break;
 			case "key":

@@ -127,8 +127,7 @@ namespace Tests
 		{
 			var timer = Make<DI>("Timer");
 			timer.TimeStart();
-			timer.TimeEnd();
-			Assert.Contains("TimerLabelsItselfWithTheCaller", (string)typeof(DI).GetField("_timeName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(timer));
+			Assert.Matches(@"\[call:Tests\.BehaviourTests\.TimerLabelsItselfWithTheCaller\][0-9.E-]+ sec", Capture(timer.TimeEnd));
 		}
 	}
 
@@ -149,6 +148,10 @@ namespace Tests
 			int a = 1, b = 2;
 			Utility.Swap(ref a, ref b);
 			Assert.Equal((2, 1), (a, b));
+
+			Assert.True(Utility.IsArea(Vector2.zero, Vector2.zero, Vector2.one));
+			Assert.True(Utility.IsArea(Vector2.zero, new Vector2(0.5f, -0.5f), Vector2.one));
+			Assert.False(Utility.IsArea(Vector2.zero, new Vector2(0f, -2.5f), Vector2.one));
 
 			Host.heldKeys.Add(KeyCode.Escape);
 			Assert.False(Utility.IsAndroidEscape());

@@ -130,6 +130,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FrameControllerShowsTheCellFlippedOrNot()
+		{
+			var sheet = Make<FrameController>("Sheet", f => {
+				f.gameObject.AddComponent<SpriteRenderer>();
+				f.animeMatrix = new FrameController.Size { Col = 4, Row = 2 };
+				f.animeSchedule = new FrameController.AnimeSchedule[0];
+				f.frame = 5;
+			});
+			Host.RunFrame();
+			Assert.Equal(new Vector2(0.25f, 0.5f), sheet.renderer.sharedMaterial.mainTextureScale);
+			Assert.Equal(new Vector2(0.25f, 0f), sheet.renderer.sharedMaterial.mainTextureOffset);
+
+			sheet.isFlipX = true;
+			Host.RunFrame();
+			Assert.Equal(new Vector2(-0.25f, 0.5f), sheet.renderer.sharedMaterial.mainTextureScale);
+			Assert.Equal(new Vector2(0.5f, 0f), sheet.renderer.sharedMaterial.mainTextureOffset);
+		}
+
+		[Fact]
 		public void MuterSwitchesIconsAndVolume()
 		{
 			var on = Make<SpriteRenderer>("On");

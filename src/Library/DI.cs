@@ -1,3 +1,4 @@
+#define MODE_DEBUG
 using UnityEngine;
 using System.Diagnostics;
 

@@ -58,7 +58,7 @@ namespace Library
 			float xOffset = xScale * (frame % (animeMatrix.Col));
 			// A negative x scale samples the cell right to left, mirroring it.
 			if( isFlipX == true) {
-				xOffset = xScale * ((frame + 1) % (animeMatrix.Col + xScale));
+				xOffset = xScale * (frame % animeMatrix.Col + 1);
 				xScale *= -1;
 			}
 			float yOffset = yScale * (animeMatrix.Row - 1 - Mathf.Floor(frame / animeMatrix.Col));

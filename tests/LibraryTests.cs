@@ -69,6 +69,9 @@ namespace Tests
 			});
 			Assert.Contains("SocialConector: Twitter post \"cleared\" https://example.com/ image " + image, output);
 			Assert.True(File.Exists(image));
+			// 二度目は古い画像を送らず、新しいキャプチャを待つ
+			Assert.DoesNotContain("SocialConector", Capture(() => sns.SendSns(SocialConector.ServiceType.Facebook, "again", "")));
+			Assert.Contains("SocialConector: Facebook", Capture(() => Host.RunFrames(2)));
 
 			Object.Destroy(sns.gameObject);
 			Host.RunFrame();
@@ -79,7 +82,10 @@ namespace Tests
 		public void LeaderboardLogsInReportsAndShows()
 		{
 			var social = Make<GameSocialManager>("Social");
-			Assert.True(social.Login());
+			bool? result = null;
+			Assert.False(social.Login(ok => result = ok));
+			Host.RunFrame();
+			Assert.True(result);
 			social.SendScore("stage_board", 1234);
 			Assert.Contains("stage_board: 1234", Capture(() => Assert.True(social.ViewLeaderBoard())));
 		}
@@ -96,7 +102,7 @@ namespace Tests
 				d.offsetX = 0.2f;
 				d.align = Alignment2D.Align.Right;
 			});
-			Assert.Equal(new[] { -3.1f, -1.9f, -0.7f }, digits.objList.Select(o => (float)System.Math.Round(o.transform.position.x, 3)));
+			Assert.Equal(new[] { -2.9f, -1.7f, -0.5f }, digits.objList.Select(o => (float)System.Math.Round(o.transform.position.x, 3)));
 			Assert.All(digits.objList, o => Assert.Equal(digits.transform, o.transform.parent));
 
 			digits.SetValue(45);

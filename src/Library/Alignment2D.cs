@@ -65,10 +65,10 @@ namespace Library {
 			float vObjPosX = transform.position.x;		// 横振り主の位置
 			float startPosX = vObjPosX;					// 表記開始位置.サイズ算出で使用
 			float vObjWidth = targetObj.GetWidth(); 	// サイズ取得
-			// Every slot is sized from targetObj. Example: 3 objects of width 1 with offset 0.2
-			// span 3.6.
-			float allWidth = (vObjWidth + offsetX) 		// 全体の横幅
-						 * objNum;
+			// Every slot is sized from targetObj, with a gap between slots. Example: 3 objects of
+			// width 1 with offset 0.2 span 3.4.
+			float allWidth = vObjWidth * objNum 		// 全体の横幅
+						 + offsetX * (objNum - 1);
 			
 			switch(align){
 			case Align.Left:
@@ -82,8 +82,8 @@ namespace Library {
 			default:
 				break;
 			}
-			// Shifts from the left edge to the first centre. Centre example: x 0 and span 3.6 give
-			// -1.8 + 0.5 = -1.3.
+			// Shifts from the left edge to the first centre. Centre example: x 0 and span 3.4 give
+			// -1.7 + 0.5 = -1.2.
 			startPosX += vObjWidth / 2;
 			
 			return startPosX;

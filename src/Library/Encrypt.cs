@@ -34,6 +34,7 @@ namespace Library {
 			byte[] encryptedBytes = encryptor.TransformFinalBlock(sourceBytes, 0, sourceBytes.Length);
 			//閉じる
 			encryptor.Dispose();
+			rijndael.Clear();
 			
 			//バイナリデータを文字列に変換して返す
 			return Convert.ToBase64String(encryptedBytes);
@@ -62,10 +63,15 @@ namespace Library {
 			
 			//対称暗号化オブジェクトの作成
 			ICryptoTransform decryptor = rijndael.CreateDecryptor();
-			//バイト型配列を復号化
-			byte[] decryptedBytes = decryptor.TransformFinalBlock(sourceBytes, 0, sourceBytes.Length);
-			//閉じる
-			decryptor.Dispose();
+			byte[] decryptedBytes;
+			try {
+				//バイト型配列を復号化
+				decryptedBytes = decryptor.TransformFinalBlock(sourceBytes, 0, sourceBytes.Length);
+			} finally {
+				//閉じる（パスワード違いで例外になっても）
+				decryptor.Dispose();
+				rijndael.Clear();
+			}
 			
 			//バイナリデータを文字列に変換して返す
 			return Encoding.UTF8.GetString(decryptedBytes);

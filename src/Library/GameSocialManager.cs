@@ -13,7 +13,11 @@ namespace Library
 		
 		}
 
-		public bool Login() {
+		/// <summary>
+		/// Returns true only when authentication finished within this call. It usually completes
+		/// later, and onResult gets the result then.
+		/// </summary>
+		public bool Login(System.Action<bool> onResult = null) {
 
 			bool auth = false;
 
@@ -31,6 +35,9 @@ namespace Library
 				} else {
 					Debug.Log("Authentication failed");
 					Debug.Log(Social.localUser.state);
+				}
+				if (onResult != null) {
+					onResult(success);
 				}
 			});
 

@@ -37,6 +37,8 @@ namespace Library
 		}
 		
 		public void SendSns( SocialConector.ServiceType type, string text, string url) {
+			//前回の画像を消す（待機が古い画像で終わらないように）
+			DeleteImage();
 			//普通にキャプチャする
 			Capture ();
 			

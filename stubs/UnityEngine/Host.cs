@@ -26,6 +26,7 @@ namespace UnityEngine
 		public static bool quitRequested { get; internal set; }
 		internal static string pendingLevel;
 		internal static string pendingScreenshot;
+		internal static Action pendingSignIn;
 
 		//********** シーン **********
 		public static void RegisterScene(string name, Action builder) { _scenes[name] = builder; }
@@ -108,6 +109,11 @@ namespace UnityEngine
 			if (pendingScreenshot != null) {
 				File.WriteAllBytes(Path.Combine(Application.persistentDataPath, pendingScreenshot), Convert.FromBase64String(BLANK_PNG));
 				pendingScreenshot = null;
+			}
+			if (pendingSignIn != null) {
+				Action signIn = pendingSignIn;
+				pendingSignIn = null;
+				signIn();
 			}
 			if (pendingLevel != null) {
 				string level = pendingLevel;

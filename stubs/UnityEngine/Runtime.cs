@@ -134,8 +134,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Sign-in and leaderboard stand-in: signs a local user in at once and keeps the reported
-	/// scores on this machine.
+	/// Sign-in and leaderboard stand-in: signs a local user in at the frame's end and keeps the
+	/// reported scores on this machine.
 	/// </summary>
 	public static class Social
 	{
@@ -164,10 +164,13 @@ namespace UnityEngine
 		public bool underage { get { return false; } }
 		public string state { get { return authenticated ? "Online" : "Offline"; } }
 
+		// 端末と同じく、サインインはこのフレームの終わりに済む
 		public void Authenticate(Action<bool> callback)
 		{
-			authenticated = true;
-			callback(true);
+			Host.pendingSignIn = () => {
+				authenticated = true;
+				callback(true);
+			};
 		}
 	}
 }

@@ -8,8 +8,8 @@ namespace Common {
 	/// Cleared flags for every stage, kept in one flat array indexed as area * STAGE_MAX + stage.
 	/// </summary>
 	public class GameData {
-		private const int AREA_MAX = 5;
-		private const int STAGE_MAX = 12;
+		private const int AREA_MAX = Consts.MAX_AREA_NUM;
+		private const int STAGE_MAX = Consts.MAX_STAGE_NUM;
 
 		public bool[]	clearList;        
 

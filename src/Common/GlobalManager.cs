@@ -10,8 +10,8 @@ namespace Common {
 	/// singleton is built.
 	/// </summary>
 	public class GlobalManager : Singleton<GlobalManager> {
-		private static readonly string GAME_FILE_FULL_PATH = Consts.USER_DATA_PATH + "/mgm.chk";
-		private static readonly string CONFIG_FILE_FULL_PATH = Consts.USER_DATA_PATH + "/config.chk";
+		private static readonly string GAME_FILE_FULL_PATH = Consts.USER_DATA_PATH + "/" + Consts.SAVE_FILE_NAME;
+		private static readonly string CONFIG_FILE_FULL_PATH = Consts.USER_DATA_PATH + "/" + Consts.CONFIG_FILE_NAME;
 		
 		public LocalData localData { get; private set; }
 		

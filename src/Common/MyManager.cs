@@ -12,7 +12,7 @@ namespace Common {
 		private GameFeatManager			_gameFeat;
 
 		public static GameObject GetManagerObj(){
-			return GameObject.Find("_Manager");
+			return GameObject.Find(Consts.MANAGER_NAME);
 		}
 		
 		/// <summary>

@@ -13,7 +13,7 @@ namespace Library
 		//iPhone5の解像度はYで1136 .5だとその端数の部分は640、 1036で表示
 		public static bool IsIphone5() {
 			// True only for a screen height of exactly 1136.
-			if (Screen.height == 1136) {
+			if (Screen.height == AppleDevice.IPHONE5_H) {
 				return true;
 			}
 			return false;

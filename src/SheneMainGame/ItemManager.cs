@@ -49,7 +49,7 @@ namespace SheneMainGame
 			// onto a tile rather than moving it.
 			_selItem = ((GameObject)Instantiate(_itemObj.gameObject)).GetComponent<Item>();
 			_selItem.SetItemType(itemSel._itemType);
-			_selItem.transform.position = new Vector3(-10f,-10f,-1f);
+			_selItem.transform.position = new Vector3(-10f,-10f,(float)LayerZ.item);
 			_selItemSelector = itemSel;
 		}
 

@@ -71,8 +71,8 @@ namespace SheneMainGame
 			overItem = obj.GetComponent<Item>();
 			overItem.SetItemType(item.itemType);
 			obj.transform.position = transform.position;
-			// Z of -1 draws the item in front of the tile at z 0.
-			obj.transform.SetPosZ(-1);
+			// The item layer (z -1) draws the item in front of the tile at z 0.
+			obj.transform.SetPosZ((float)LayerZ.item);
 			obj.transform.parent = transform;
 			// Stock is reduced only after the item is actually placed.
 			itemMan.FixItem();

@@ -12,7 +12,7 @@ using Library;
 
 		// Use this for initialization
 		void Awake () {
-			(renderer.sharedMaterial).color = color;
+			renderer.sharedMaterial.color = color;
 		}
 		
 		// Update is called once per frame

@@ -28,8 +28,7 @@ namespace Common {
 		/// Builds 5 * 12 = 60 flags, all false, so any earlier progress held in memory is dropped.
 		/// </summary>
 		public void Reset(){
-			int allStage = STAGE_MAX
-						* AREA_MAX;
+			int allStage = STAGE_MAX * AREA_MAX;
 			clearList = new bool[allStage];
 			for(var i=0; i<allStage; ++i){
 				clearList[i] = false;
@@ -38,21 +37,18 @@ namespace Common {
 		
 		public bool IsClear(int area, int stage){
 			int no = GetNo(area, stage);
-			bool val =  clearList[no];
-			D.Log ("clear[" + val + "]" + " area:" + area + " stage:" + stage);			
-			return clearList[no];
+			bool val = clearList[no];
+			D.Log ("clear[" + val + "]" + " area:" + area + " stage:" + stage);
+			return val;
 		}
 
 		/// <summary>
 		/// Only logs each flag through IsClear and changes nothing.
 		/// </summary>
 		public void Log(){
-			int areaMax = AREA_MAX;
-			int stageMax = STAGE_MAX;
-
-			for(int area=0; area<areaMax; ++area){
-				for(int stage=0; stage<stageMax; ++stage){
-										IsClear(area, stage);
+			for(int area=0; area<AREA_MAX; ++area){
+				for(int stage=0; stage<STAGE_MAX; ++stage){
+					IsClear(area, stage);
 				}
 			}
 		}
@@ -61,9 +57,7 @@ namespace Common {
 		private int GetNo(int area, int stage){
 			// Example: area 2, stage 3 gives 2 * 12 + 3 = 27. Stage 12 or above falls into the
 			// next area, and indexes outside 0..59 throw IndexOutOfRangeException.
-			int no = area * STAGE_MAX
-					+ stage;
-			return no;
+			return area * STAGE_MAX + stage;
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace Library {
 		
 		public void TimeEnd(){
 			// Real time keeps counting while timeScale is 0.
-			float	workTime = Time.realtimeSinceStartup - _checkTime;;
+			float	workTime = Time.realtimeSinceStartup - _checkTime;
 			D.Log("[" + _timeName + "]" + workTime + " sec");
 		}
 

@@ -69,14 +69,7 @@ namespace Library
 		private string GetCaptureImagePath() {
 
 			//返却用のパスを取得
-			string imgPath = string.Empty;
-
-			//記録用文字列がない場合に作成
-			if (imgPath == string.Empty) {
-				imgPath = Application.persistentDataPath + "/" + _imageName;
-			}
-
-			return imgPath;
+			return Application.persistentDataPath + "/" + _imageName;
 		}
 
 		private void Capture() {

@@ -30,7 +30,7 @@ namespace Library
 			//文字コードをフレームあわせ
 			for( int i=0; i < num; i++ ) {
 				//コード取得
-				int code = (int)chArray[i];
+				int code = chArray[i];
 
 				// Each char's UTF-16 code is the frame number, for example 'A' is 65. charSize
 				// sets how many frames the sheet holds.

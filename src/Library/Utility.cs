@@ -138,7 +138,7 @@ namespace Library
 		//指定位置から指定の範囲判定
 		public static bool IsArea( Vector2 me, Vector2 target, Vector2 areaSize ) {
 			// 上端 (me.y + areaSize.y) から下へ: the height is negative, as rows grow downward.
-			Rect area = new Rect(me.x - areaSize.x, me.y - -areaSize.y, areaSize.x * 2 + 1, -(areaSize.y * 2 + 1));
+			Rect area = new Rect(me.x - areaSize.x, me.y + areaSize.y, areaSize.x * 2 + 1, -(areaSize.y * 2 + 1));
 
 			if (area.x <= target.x &&
 				area.y >= target.y &&

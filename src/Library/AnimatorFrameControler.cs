@@ -23,10 +23,10 @@ namespace Library {
 		
 		public void SetFrameNum(int frameNum){
 			allFrameNum = frameNum;
-			SetOnTime();		
+			SetOneTime();		
 		}
 		
-		private void SetOnTime(){
+		private void SetOneTime(){
 			// An allFrameNum of 0 gives infinity here.
 			_oneTime = 1 / (float)allFrameNum;
 		}
@@ -35,7 +35,7 @@ namespace Library {
 		private void Awake () {
 			_anime = GetComponent<Animator>();
 			
-			SetOnTime();
+			SetOneTime();
 		}
 		// Use this for initialization
 		private void Start () {

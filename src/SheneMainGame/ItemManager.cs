@@ -105,7 +105,7 @@ namespace SheneMainGame
 			// entry for every stage.
 			int stageNo = _man.GetStageNo();
 			D.Log("STAGE " + stageNo, false);
-			var stageItems = GeStageItems();
+			var stageItems = GetStageItems();
 
 			// Throws if the stage number is past the last entry in the table.
 			var items = stageItems[stageNo];
@@ -156,7 +156,7 @@ namespace SheneMainGame
 		/// ステージ毎のアイテム
 		/// </summary>
 		/// <returns>The stage items.</returns>
-		List<Dictionary<ItemTypes, int>> GeStageItems() {
+		List<Dictionary<ItemTypes, int>> GetStageItems() {
 		
 			// Index in this list is the stage number; adding a stage means appending here in
 			// order.
